@@ -15,7 +15,7 @@ public class Traffic : MonoBehaviour
             }
             else
             {
-                if (MissionManager.Instance.CurrentMission.missionType == MissionType.truck)
+                if (MissionManager.Instance.CurrentMission.missionType == Mission.MissionType.driving)
                 {
                     return MissionManager.Instance.Truck.transform;
                 }
