@@ -85,7 +85,7 @@ public static class Scenes
                 .Select(i => i + ":" + panel.MyMedals[i].GetComponent<Image>().sprite.name);
             return "money " + shop.MoneyText.text + " | vehicle " + vehicle.Name
                 + " | slots " + string.Join(", ", vehicle.rend.sharedMaterials.Select(m => m.name))
-                + " | buttons " + (shop.ButtonPreviousVehicle.activeSelf ? "prev " : "") + (shop.ButtonNextVehicle.activeSelf ? "next" : "")
+                + " | buttons" + (shop.ButtonPreviousVehicle.activeSelf ? " prev" : "") + (shop.ButtonNextVehicle.activeSelf ? " next" : "")
                 + " | locked colours " + string.Join(" ", Enumerable.Range(0, shop.ColorLocks.Length).Where(i => shop.ColorLocks[i].activeSelf))
                 + " | frame on colour " + Array.FindIndex(shop.ColorLocks, l => Vector3.Distance(l.transform.position, shop.RamkaSelectedColor.transform.position) < 0.01f)
                 + " | missions open " + string.Join(" ", Enumerable.Range(0, panel.MyMissions.Length).Where(i => panel.MyMissions[i].interactable))
