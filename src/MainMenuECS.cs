@@ -119,7 +119,7 @@ public class MainMenuECS : MonoBehaviour
                 Vehicles[i].model.SetActive(true);
                 // Builds a new array because the renderer's materials cannot be changed element by
                 // element in place.
-                Material[] mats = new Material[Vehicles[i].rend.materials.Length];
+                Material[] mats = new Material[Vehicles[i].rend.sharedMaterials.Length];
 
                 for (int u = 0; u < mats.Length; u++)
                 {
@@ -132,7 +132,7 @@ public class MainMenuECS : MonoBehaviour
                     }
                     else
                     {
-                        mats[u] = Vehicles[i].rend.materials[u];
+                        mats[u] = Vehicles[i].rend.sharedMaterials[u];
                     }
                 }
 

@@ -14,7 +14,10 @@ public class WP : MonoBehaviour
         foreach (Transform wayp in next_wps)
         {
             if (wayp != null)
+            {
                 Gizmos.color = Color.green;
+                Gizmos.DrawLine(transform.position, wayp.position);
+            }
         }
     }
 }

@@ -31,6 +31,13 @@ namespace UnityEngine
     public static class Gizmos
     {
         public static Color color { get; set; }
+
+        /// <summary>
+        /// Nothing renders here, so the line is not drawn.
+        /// </summary>
+        public static void DrawLine(Vector3 from, Vector3 to)
+        {
+        }
     }
 
     /// <summary>
