@@ -59,19 +59,19 @@ public class Car : MonoBehaviour
         }
         if (botType == BotType.Civil)
         {
-            RemainingDistanceLimit = RDLs[0];
+            RemainingDistanceLimit = RemainingDistanceLimits[0];
             agent.acceleration = 40f;
         }
         else if (botType == BotType.Criminal)
         {
-            RemainingDistanceLimit = RDLs[1];
+            RemainingDistanceLimit = RemainingDistanceLimits[1];
             agent.acceleration = 80f;
             agent.angularSpeed = 200f;
             agent.speed = 20f;
         }
         else if (botType == BotType.Police)
         {
-            RemainingDistanceLimit = RDLs[2];
+            RemainingDistanceLimit = RemainingDistanceLimits[2];
             agent.acceleration = 100f;
             agent.angularSpeed = 180f;
             agent.speed = 14f;
@@ -173,7 +173,7 @@ public class Car : MonoBehaviour
    /// <summary>
    /// Remaining-distance limits indexed by bot type: civil 4, criminal 8, police 6.
    /// </summary>
-   float[] RDLs = new float[] { 4f, 8f, 6f };
+   float[] RemainingDistanceLimits = new float[] { 4f, 8f, 6f };
 
     // УДАЛЕНИЕ МАШИНЫ, ЕСЛИ ЧЕЛОВЕК ОТ НЕЕ ДАЛЕКО.
     float lifeDistance = 40.0f;

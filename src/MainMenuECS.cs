@@ -164,11 +164,11 @@ public class MainMenuECS : MonoBehaviour
         }
 
         //выбранный коллор
-        int uu = PlayerPrefs.GetInt("selectedcolor_vehicle_id=" + CurrentVehicle);
+        int selectedColor = PlayerPrefs.GetInt("selectedcolor_vehicle_id=" + CurrentVehicle);
 
 
         // Moves the selection frame onto the lock icon of the selected colour.
-        RamkaSelectedColor.transform.position = ColorLocks[uu].transform.position;
+        RamkaSelectedColor.transform.position = ColorLocks[selectedColor].transform.position;
 
         UpdateMoney();
     }
