@@ -129,7 +129,7 @@ public class TowerCraneControls : MonoBehaviour {
 
     void FixedUpdate()
     {
-        #region ТстТрТос
+        #region Movement
         // Inside FixedUpdate, Time.deltaTime returns the fixed timestep.
         transform.Rotate(Vector3.up * CrossPlatformInputManager.GetAxis("Horizontal") * Time.deltaTime * CraneBaseRotatingSpeed, Space.World);
 
