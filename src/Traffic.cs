@@ -97,7 +97,7 @@ public class Traffic : MonoBehaviour
                     {
 
                         // The prefab must carry Car and CriminalStats, or the lines below throw.
-                        NPC = Instantiate(CriminalPrefab[Random.Range(0, CriminalPrefab.Length)], wp[randomWP].transform.position, Quaternion.identity) as GameObject;
+                        NPC = Instantiate(CriminalPrefab[Random.Range(0, CriminalPrefab.Length)], wp[randomWP].transform.position, Quaternion.identity);
 
                         NPC.GetComponent<Car>().current_wp = wp[randomWP].transform;
                         NPC.GetComponent<Car>().botType = Car.BotType.Civil;
